@@ -45,7 +45,7 @@ namespace InstallAddin
 
                 var addin_file = path + "\\Autodesk\\Revit\\Addins\\" + Revit_version + "\\Arch" + App_name + ".addin";
                 var writer = new System.IO.StreamWriter(addin_file);
-                writer.WriteLine("<?xml version=\"1.0\" encoding=\"utf - 8\"?>");
+                writer.WriteLine("<?xml version=\"1.0\" encoding=\"utf-8\"?>");
                 writer.WriteLine("<RevitAddIns>");
                 writer.WriteLine("  <AddIn Type=\"Application\">");
                 writer.WriteLine("    <Name>" + App_name + "</Name>");
